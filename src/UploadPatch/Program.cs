@@ -43,7 +43,7 @@ namespace UploadPatch
             // When another copy is already running, this instance ends without showing a form.
             if (GetRunningProcessByProcessFullName() == false)
             {
-                Application.Run(new Form1());
+                Application.Run(new NewTask());
             }
             else
             {
