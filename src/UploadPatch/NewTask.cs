@@ -1199,12 +1199,12 @@ namespace UploadPatch
 
         /// <summary>
         /// Re-points the destination column of every server-side row at the current
-        /// ServerPatchPath. Any other row type keeps its text, because dest is reset after each
-        /// row.
+        /// ServerPatchPath. Any other row type keeps its text, because dest is reset to null after
+        /// each row and only a set dest is written.
         /// </summary>
         public void UpdateServerPatchDest()
         {
-            string dest = string.Empty;
+            string dest = null;
 
             foreach (ListViewItem lvi in lvwSourceDir.Items)
             {
@@ -1230,7 +1230,7 @@ namespace UploadPatch
                                 break;
                         }
 
-                        lvi.SubItems[2].Text = dest;
+                        if (dest != null) lvi.SubItems[2].Text = dest;
                         dest = null;
                     }
                 }
