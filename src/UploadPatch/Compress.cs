@@ -59,8 +59,6 @@ namespace UploadPatch
                         else
                             File.Delete(targetFile);
                     }
-                    // RAR returns true whenever WinRAR has exited, whatever its exit code, so the
-                    // source folder is deleted even if archiving failed.
                     if (RAR(sourcepath, destpath, targetFile, false))
                         Directory.Delete(sourcepath, true);
 
@@ -105,7 +103,7 @@ namespace UploadPatch
                 // 啟動
                 compress.Start();
                 compress.WaitForExit();
-                if (compress.HasExited)
+                if (compress.ExitCode == 0)
                 {
                     result = true;
                 }

@@ -763,6 +763,9 @@ namespace UploadPatch
 
                     DataList.Add(info);
                 }
+
+                btnStart.Enabled = false;
+                backgroundWorker1.RunWorkerAsync(cmbUploadOption.SelectedIndex);
             }
             catch (Exception ex)
             {
@@ -773,20 +776,84 @@ namespace UploadPatch
         #endregion Event
         #region Background
 
+        /// <summary>
+        /// Works on the snapshot. Every option copies and outputs; the second and third also
+        /// archive each Full Client, Client Patch and other row to its destination, then the
+        /// server-patch folder when the run wrote it. The third option's upload has no target, so
+        /// it runs the same steps as the second.
+        /// </summary>
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
+            bool isCompress = (int)e.Argument > 0;
+            List<StructDataInfo> archives = new List<StructDataInfo>();
+
+            foreach (StructDataInfo info in DataList)
+            {
+                if (isCompress && !string.IsNullOrEmpty(info.Dest) &&
+                    (info.Type == PatchType.EM_FULL_CLIENT || info.Type == PatchType.EM_CLIENT_PATCH || info.Type == PatchType.EM_OTHER))
+                    archives.Add(info);
+            }
+
+            int steps = isCompress ? archives.Count + 2 : 1;
+
+            if (!RunStep("複製、輸出", 0, steps, ServerPatchPath, Copy_Output)) return;
+
+            for (int i = 0; i < archives.Count; i++)
+            {
+                string source = archives[i].Source;
+                string dest = archives[i].Dest;
+
+                if (!RunStep("壓縮 " + GetTitleByENUM(archives[i].Type), i + 1, steps, source, delegate
+                {
+                    new Compress().CheckDir_Compress(source, dest.Substring(0, dest.LastIndexOf('\\')), dest.Substring(dest.LastIndexOf('\\') + 1));
+                })) return;
+            }
+
+            if (isCompress && Directory.Exists(ServerPatchPath))
+                RunStep("壓縮 Server Patch", steps - 1, steps, ServerPatchPath, delegate { new Compress().CheckDir_Compress(ServerPatchPath, "", ""); });
+        }
+
+        /// <summary>
+        /// Reports the step, then runs it. A step that throws is reported with its path and run
+        /// again while the user answers Retry; it returns false once the user cancels.
+        /// </summary>
+        private bool RunStep(string name, int step, int steps, string path, MethodInvoker work)
+        {
+            this.Invoke(OnChange, new UIProgress(name, step, steps));
+
+            while (true)
+            {
+                try
+                {
+                    work();
+                    return true;
+                }
+                catch (Exception ex)
+                {
+                    UIError err = new UIError(ex, path);
+                    this.Invoke(OnError, err);
+                    if (err.result != DialogResult.Retry) return false;
+                }
+            }
         }
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            toolStripStatusLabel2.Text = e.Error == null ? "結束" : e.Error.Message;
+            toolStripProgressBar1.Value = toolStripProgressBar1.Maximum;
+            btnStart.Enabled = true;
         }
 
         private void backgroundWorker1_ProgressChanged(UIProgress info)
         {
+            toolStripStatusLabel2.Text = info.name;
+            toolStripProgressBar1.Maximum = (int)info.maxbytes;
+            toolStripProgressBar1.Value = (int)info.bytes;
         }
 
         private void backgroundWorker1_Error(UIError err)
         {
+            err.result = MessageBox.Show(string.Format("{0}\n{1}", err.path, err.msg), "Error", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
         }
 
         #endregion BackGround
