@@ -55,10 +55,6 @@ namespace Microsoft.SqlServer.Management.Smo
         }
     }
 
-    public class BackupDeviceList : List<BackupDeviceItem>
-    {
-    }
-
     public class Backup
     {
         public BackupActionType Action;
@@ -66,7 +62,7 @@ namespace Microsoft.SqlServer.Management.Smo
         public bool Incremental;
         public bool Initialize;
         public int PercentCompleteNotification;
-        public readonly BackupDeviceList Devices = new BackupDeviceList();
+        public readonly List<BackupDeviceItem> Devices = new List<BackupDeviceItem>();
 
         /// <summary>
         /// Writes the backup to every File device; Initialize overwrites a file, otherwise the
@@ -74,8 +70,8 @@ namespace Microsoft.SqlServer.Management.Smo
         /// </summary>
         public void SqlBackup(Server server)
         {
-            string text = string.Format("{0} backup of database {1} on server {2} at {3:yyyy-MM-dd HH:mm:ss}{4}",
-                Incremental ? "Differential" : "Full", Database, server.Connection.ServerName, DateTime.Now, Environment.NewLine);
+            string text = string.Format("Backup of database {0} on server {1} at {2:yyyy-MM-dd HH:mm:ss}{3}",
+                Database, server.Connection.ServerName, DateTime.Now, Environment.NewLine);
 
             foreach (BackupDeviceItem device in Devices)
             {

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -140,8 +141,7 @@ namespace UploadPatch.Tests
 
             foreach (string title in new[] { "Full Client", "other" })
             {
-                ListViewItem row = null;
-                foreach (ListViewItem item in List.Items) if (item.Text == title) row = item;
+                ListViewItem row = List.Items.Cast<ListViewItem>().Single(i => i.Text == title);
                 row.Selected = true;
                 Mouse("OnMouseClick", row.SubItems[0], MouseButtons.Right);
             }

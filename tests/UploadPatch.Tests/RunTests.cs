@@ -62,8 +62,12 @@ namespace UploadPatch.Tests
             string serverZip = "/share.example/RABinaries/ServerUpdate/_TW/1.2/" + Today + "_1.2.3.zip";
             Assert.False(Directory.Exists(serverZip.Replace(".zip", "")));
             using (ZipArchive zip = ZipFile.OpenRead(serverZip))
-                Assert.Equal(new[] { "Binary/Game.exe", "Binary/Game.pdb", "Resource/fdb/LUAScript.fdb", "Resource/wdb/town/inn.wdb" },
-                    zip.Entries.Select(e => e.FullName).Where(n => n.EndsWith(".exe") || n.EndsWith(".pdb") || n.EndsWith("LUAScript.fdb") || n.EndsWith("inn.wdb")).OrderBy(n => n));
+            {
+                string[] entries = zip.Entries.Select(e => e.FullName).ToArray();
+                foreach (string name in new[] { "Binary/Game.exe", "Binary/Game.pdb", "Resource/fdb/LUAScript.fdb", "Resource/wdb/town/inn.wdb" })
+                    Assert.Contains(name, entries);
+                Assert.Contains(entries, n => n.StartsWith("Database/TW_GlobalDB_TS1_"));
+            }
 
             using (ZipArchive zip = ZipFile.OpenRead("/share.example/RABinaries/_TW/Patch/" + Today + "_1.2.3.tw_rar.zip"))
                 Assert.Equal("patch.bin", zip.Entries.Single().FullName);
