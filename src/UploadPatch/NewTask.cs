@@ -802,10 +802,11 @@ namespace UploadPatch
             {
                 string source = archives[i].Source;
                 string dest = archives[i].Dest;
+                int cut = dest.LastIndexOf('\\');
 
                 if (!RunStep("壓縮 " + GetTitleByENUM(archives[i].Type), i + 1, steps, source, delegate
                 {
-                    new Compress().CheckDir_Compress(source, dest.Substring(0, dest.LastIndexOf('\\')), dest.Substring(dest.LastIndexOf('\\') + 1));
+                    new Compress().CheckDir_Compress(source, dest.Substring(0, cut), dest.Substring(cut + 1));
                 })) return;
             }
 
