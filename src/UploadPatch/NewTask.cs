@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
@@ -1526,7 +1527,9 @@ namespace UploadPatch
                             CopyTo(info.Source, info.Dest, "*.pdb", false);
                             break;
                         case PatchType.EM_GLOBALDB:
-                            Database_Backup data_Backup = new Database_Backup("10.0.10.91", "Program", "<db-password>");
+                            // The database host, login and password come from the DBServer, DBUser and
+                            // DBPassword settings in UploadPatch.exe.config.
+                            Database_Backup data_Backup = new Database_Backup(ConfigurationManager.AppSettings["DBServer"], ConfigurationManager.AppSettings["DBUser"], ConfigurationManager.AppSettings["DBPassword"]);
                             string filePath = data_Backup.BackupDatabase(info.Source, cmbCountry.SelectedItem.ToString());
 
                             if (File.Exists(filePath))
