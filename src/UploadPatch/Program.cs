@@ -71,11 +71,19 @@ namespace UploadPatch
                 if (proProcess.Id != proThis.Id)
                 {
                     // Only a copy started from this same file counts, so running a copy of the
-                    // program from another folder does not block this start.
-                    if (proProcess.MainModule.FileName == strAssemblyFilePath)
+                    // program from another folder does not block this start. A process whose main
+                    // module cannot be read (another user's, another bitness, or one exiting) is
+                    // not counted.
+                    try
                     {
-                        blnIsTelnorixServerRunning = true;
-                        break;
+                        if (proProcess.MainModule.FileName == strAssemblyFilePath)
+                        {
+                            blnIsTelnorixServerRunning = true;
+                            break;
+                        }
+                    }
+                    catch (Exception)
+                    {
                     }
                 }
             }
