@@ -27,6 +27,8 @@ namespace UploadPatch
 
             try
             {
+                // A trailing backslash is dropped, so C:\rel\v1\ is named and archived as C:\rel\v1.
+                sourcepath = sourcepath.TrimEnd('\\');
                 // With no destination given, the parent of the source folder is used, e.g.
                 // C:\rel\v1 gives C:\rel\.
                 if (destpath == string.Empty)

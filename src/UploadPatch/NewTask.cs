@@ -1421,6 +1421,9 @@ namespace UploadPatch
 
                 patchPath = string.Empty;
                 path = string.Empty;
+                // A folder typed with a trailing backslash is named as the folder itself, so its
+                // archive goes beside it and not into it.
+                source = source.TrimEnd('\\');
 
                 switch (type)
                 {

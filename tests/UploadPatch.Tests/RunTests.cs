@@ -47,15 +47,20 @@ namespace UploadPatch.Tests
         }
 
         [Fact]
-        public void CompressArchivesTheServerPatchFolderAndTheClientPatch()
+        public void CompressArchivesTheServerPatchFolderTheClientPatchAndOtherFolders()
         {
             MakeServer();
             MakeFile(Share + @"\_TW\Patch\1.2.3.tw\patch.bin");
+            MakeFile(Share + @"\Other\keep\data.txt");
             MakeArchiveFolder(Share + @"\_TW\Patch");
             MakeArchiveFolder(Share + @"\ServerUpdate\_TW\1.2");
+            MakeArchiveFolder(Share + @"\Other");
             Pick("TW", "1.2.3", 1);
             Get<CheckBox>("chkServerPath").Checked = true;
             Get<CheckBox>("chkClientPath").Checked = true;
+            // A folder typed with a trailing backslash is archived beside itself, not into itself.
+            Get<TextBox>("txtOther").Text = Share + @"\Other\keep\";
+            Get<Button>("btnAdd").PerformClick();
 
             Start(1);
 
@@ -71,6 +76,9 @@ namespace UploadPatch.Tests
 
             using (ZipArchive zip = ZipFile.OpenRead("/share.example/RABinaries/_TW/Patch/" + Today + "_1.2.3.tw_rar.zip"))
                 Assert.Equal("patch.bin", zip.Entries.Single().FullName);
+            using (ZipArchive zip = ZipFile.OpenRead("/share.example/RABinaries/Other/" + Today + "_keep_rar.zip"))
+                Assert.Equal("data.txt", zip.Entries.Single().FullName);
+            Assert.False(Directory.Exists("/share.example/RABinaries/Other/keep"));
         }
 
         [Fact]
