@@ -213,6 +213,9 @@ namespace UploadPatch
         /// </summary>
         private void chkServerPath_CheckedChanged(object sender, EventArgs e)
         {
+            // Read before the children are set: with no server, clearing Binary clears this box.
+            bool isChecked = chkServerPath.Checked;
+
             try
             {
                 chkBinary.Checked = chkServerPath.Checked;
@@ -221,9 +224,9 @@ namespace UploadPatch
 
                 if (cmbServer.SelectedIndex == -1 || cmbCountry.SelectedIndex == -1)
                 {
-                    if (chkServerPath.Checked) MessageBox.Show("國家或來源Server尚未設定！");
-                    // Setting Checked here fires this handler again with Checked false. That
-                    // second pass clears the children and shows no message.
+                    if (isChecked) MessageBox.Show("國家或來源Server尚未設定！");
+                    // If still ticked, setting Checked here fires this handler again with Checked
+                    // false. That second pass clears the children and shows no message.
                     chkServerPath.Checked = false;
                 }
             }
