@@ -730,7 +730,8 @@ namespace UploadPatch
         }
 
         /// <summary>
-        /// Start needs both an upload option and at least one row.
+        /// Start needs both an upload option and at least one row. Adding and removing rows
+        /// checks this again.
         /// </summary>
         private void cmbUploadOption_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -1026,6 +1027,7 @@ namespace UploadPatch
                 }
 
                 if (lvi != null) lvwSourceDir.Items.Add(lvi);
+                cmbUploadOption_SelectedIndexChanged(null, null);
             }
             catch (Exception ex)
             {
@@ -1103,6 +1105,7 @@ namespace UploadPatch
                         // Removing a server item changes the tag set. This call recomputes
                         // ServerPatchPath and rewrites the remaining destinations.
                         GetDestByTypeSource(PatchType.EM_NONE, "");
+                        cmbUploadOption_SelectedIndexChanged(null, null);
 
                         break;
                     }
@@ -1234,6 +1237,7 @@ namespace UploadPatch
                     if (lvi.Text == title)
                     {
                         lvwSourceDir.Items.Remove(lvi);
+                        cmbUploadOption_SelectedIndexChanged(null, null);
                         break;
                     }
                 }
