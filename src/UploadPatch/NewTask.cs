@@ -1397,10 +1397,10 @@ namespace UploadPatch
 
                     // Example: country TW and version 1.2.3 give
                     // \\share.example\RABinaries\ServerUpdate\_TW\1.2\<MMdd>_1.2.3(bi,data). The
-                    // middle folder drops the last version segment. The version must contain a
-                    // dot, or Substring throws.
+                    // middle folder drops the last version segment; a version without a dot, such
+                    // as 5, is used whole (_TW\5\<MMdd>_5).
                     patchPath = string.Format(_path, "\\\\share.example\\RABinaries\\ServerUpdate", cmbCountry.SelectedItem.ToString(),
-                        txtVersion.Text.Substring(0, txtVersion.Text.LastIndexOf(".")),
+                        txtVersion.Text.Contains(".") ? txtVersion.Text.Substring(0, txtVersion.Text.LastIndexOf(".")) : txtVersion.Text,
                         DateTime.Now.ToString("MMdd"), txtVersion.Text, context);
 
                     context = string.Empty;
