@@ -1502,11 +1502,12 @@ namespace UploadPatch
 
         /// <summary>
         /// Unhooking TextChanged stops later typing in the hidden box from reaching the last edited
-        /// cell.
+        /// cell; unhooking Leave keeps the next edit from adding a second handler.
         /// </summary>
         private void tb_Leave(object sender, EventArgs e)
         {
             txtColumn.TextChanged -= new EventHandler(m_tb_TextChanged);
+            txtColumn.Leave -= new EventHandler(tb_Leave);
             (sender as TextBox).Visible = false;
         }
 
