@@ -668,9 +668,6 @@ namespace UploadPatch
         {
             try
             {
-                Point pt = new Point();
-                pt = this.PointToClient(Cursor.Position);
-
                 ListViewItem.ListViewSubItem subItem = this.lvwSourceDir.HitTest(e.X, e.Y).SubItem;
                 ListViewItem item = this.lvwSourceDir.HitTest(e.X, e.Y).Item;
 
