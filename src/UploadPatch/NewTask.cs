@@ -477,14 +477,14 @@ namespace UploadPatch
                 {
                     TreeNode parent = e.Node.Parent;
 
-                    bool isNodeUncheckedCount = true;
-                    bool isNodeCheckedCount = true;
+                    bool isNoneChecked = true;
+                    bool isAllChecked = true;
 
                     foreach (TreeNode node in e.Node.Parent.Nodes)
                     {
                         if (node.Checked == true)
                         {
-                            isNodeUncheckedCount = false;
+                            isNoneChecked = false;
                             break;
                         }
                     }
@@ -493,13 +493,13 @@ namespace UploadPatch
                     {
                         if (node.Checked != true)
                         {
-                            isNodeCheckedCount = false;
+                            isAllChecked = false;
                             break;
                         }
                     }
 
-                    if (isNodeUncheckedCount && e.Node.Parent.Checked == true) e.Node.Parent.Checked = false;
-                    if (isNodeCheckedCount && e.Node.Parent.Checked == false) e.Node.Parent.Checked = true;
+                    if (isNoneChecked && e.Node.Parent.Checked == true) e.Node.Parent.Checked = false;
+                    if (isAllChecked && e.Node.Parent.Checked == false) e.Node.Parent.Checked = true;
                 }
             }
             catch (Exception ex)
