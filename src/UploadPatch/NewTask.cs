@@ -475,8 +475,6 @@ namespace UploadPatch
                 // bouncing back endlessly.
                 if (e.Node.Parent != null)
                 {
-                    TreeNode parent = e.Node.Parent;
-
                     bool isNoneChecked = true;
                     bool isAllChecked = true;
 
