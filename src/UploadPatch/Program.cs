@@ -61,11 +61,11 @@ namespace UploadPatch
 
             System.Diagnostics.Process proThis = System.Diagnostics.Process.GetCurrentProcess();
 
-            System.Diagnostics.Process[] proExishProcesses = System.Diagnostics.Process.GetProcessesByName(proThis.ProcessName);
+            System.Diagnostics.Process[] proExistProcesses = System.Diagnostics.Process.GetProcessesByName(proThis.ProcessName);
 
             string strAssemblyFilePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
 
-            foreach (System.Diagnostics.Process proProcess in proExishProcesses)
+            foreach (System.Diagnostics.Process proProcess in proExistProcesses)
             {
                 // The current process is skipped because GetProcessesByName always includes it.
                 if (proProcess.Id != proThis.Id)
